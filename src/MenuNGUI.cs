@@ -157,14 +157,14 @@ public class MenuNGUI : MonoBehaviour {
 	
 	public void noQuit()
 	{
-		// Mutes opposite to the stored setting, the reverse of what music applies.
+		// Applies the stored setting as music does.
 		if(PlayerPrefs.GetString("MusicOn") =="True")
 		{
-			GetComponent<AudioSource>().mute = true;
+			GetComponent<AudioSource>().mute = false;
 		}
 		if(PlayerPrefs.GetString("MusicOn") =="False")
 		{
-			GetComponent<AudioSource>().mute = false;
+			GetComponent<AudioSource>().mute = true;
 		}
 		
 		GameObject.Find("Panel-quit").GetComponent<TweenScale>().PlayReverse();
