@@ -50,7 +50,6 @@ public static class Program {
 		player.AddComponent<FPSController>();
 		player.AddComponent<Movement>();
 		Camera main = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-		main.transform.position = new Vector3(0, 1.6f, 0);
 		Camera gunView = new GameObject("GunView").AddComponent<Camera>();
 		GameObject gun = new GameObject("Gun");
 		gun.AddComponent<Animator>();

@@ -70,7 +70,7 @@ namespace UnityEngine {
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = (GameObject)original;
-			GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
+			GameObject copy = new GameObject(source.name + "(Clone)");
 			foreach (Component c in source.components)
 				if (!(c is Transform)) copy.AddComponent(c.GetType());
 			copy.transform.position = position;
@@ -97,7 +97,6 @@ namespace UnityEngine {
 		public Component AddComponent(Type type) {
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			return c;
 		}
@@ -245,11 +244,9 @@ namespace UnityEngine {
 			Input.held.Clear();
 			Input.last.Clear();
 			Input.axes.Clear();
-			Resources.prefabs.Clear();
 			Screen.width = 1280;
 			Screen.height = 800;
 			GUI.thumbTo = null;
-			Time.time = 0;
 			quit = false;
 			Load(0);
 		}
