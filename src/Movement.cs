@@ -7,8 +7,8 @@ using UnityEngine;
 public class Movement : MonoBehaviour {
 	private FPSController FPSmotor;
 
-	public float xAsix;
-	public float yAxix;
+	public float xAxis;
+	public float yAxis;
 	public bool Walk;
 	public bool aim;
 	public bool aimY;
@@ -24,28 +24,28 @@ public class Movement : MonoBehaviour {
 
 		// Look axes are scaled by frame time times 4, so the 0.25 aim threshold depends on frame
 		// rate.
-		xAsix = CFInput.GetAxis("Mouse X") * (Time.deltaTime * 4);
-		yAxix = CFInput.GetAxis("Mouse Y") * (Time.deltaTime * 4);
+		xAxis = CFInput.GetAxis("Mouse X") * (Time.deltaTime * 4);
+		yAxis = CFInput.GetAxis("Mouse Y") * (Time.deltaTime * 4);
 		MoveXaxis = CFInput.GetAxis("Horizontal");
 		MoveZaxis = CFInput.GetAxis("Vertical");
 
 		
-		FPSmotor.Aim(new Vector2(xAsix,yAxix));
+		FPSmotor.Aim(new Vector2(xAxis,yAxis));
 
 		FPSmotor.Move(new Vector3(MoveXaxis,0,MoveZaxis));
 		FPSmotor.Jump(CFInput.GetButton("Jump"));
 
 
 		// Values between 0 and 0.25 leave aim as it was; it clears only on exactly zero.
-		if (xAsix > 0.25 || xAsix < -0.25) {//if xaxis beyond 0.25 then aim is true 
+		if (xAxis > 0.25 || xAxis < -0.25) {//if xaxis beyond 0.25 then aim is true 
 			aim=true;
-		} else if (xAsix == 0) {
+		} else if (xAxis == 0) {
 			aim=false;
 		}
 
-		if (yAxix > 0.25 || yAxix < -0.25) {//if yaxis beyond 0.25 then aimY is true 
+		if (yAxis > 0.25 || yAxis < -0.25) {//if yaxis beyond 0.25 then aimY is true 
 			aimY=true;
-		} else if (yAxix == 0) {
+		} else if (yAxis == 0) {
 			aimY=false;
 		}
 
