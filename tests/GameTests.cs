@@ -1,4 +1,4 @@
-// One test a job of ../shared/jobs.md, on the example's scenes, then the rules that the jobs rest on.
+// What the menu and the game do, on the example's scenes, then the rules that they rest on.
 using System;
 using System.IO;
 using UnityEngine;
@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	// A new run at the menu, one frame played so that Start has run.
 	static void Menu() {
 		Engine.Start(Program.Menu, Program.Game);
